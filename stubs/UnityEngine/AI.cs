@@ -22,7 +22,7 @@ namespace UnityEngine.AI
             float d = to.magnitude;
             if (hasPath && d > 0)
             {
-                transform.position += to * (System.Math.Min(speed * Time.deltaTime, d) / d);
+                transform.position += to * (System.Math.Min(speed * Time.fixedDeltaTime, d) / d);
             }
         }
     }

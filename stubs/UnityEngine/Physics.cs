@@ -73,8 +73,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-
-        internal virtual (Vector3 min, Vector3 max) Bounds() => (transform.position, transform.position);
     }
 
     public class BoxCollider : Collider
@@ -85,7 +83,7 @@ namespace UnityEngine
         /// <summary>
         /// The world box around the collider's eight corners.
         /// </summary>
-        internal override (Vector3 min, Vector3 max) Bounds()
+        internal (Vector3 min, Vector3 max) Bounds()
         {
             var min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
             Vector3 max = -min;
@@ -110,7 +108,7 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
-        static List<Collider> Colliders() => Engine.All().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+        static List<BoxCollider> Colliders() => Engine.All().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<BoxCollider>()).Where(c => c.enabled).ToList();
 
         internal static void Step()
         {
@@ -122,7 +120,7 @@ namespace UnityEngine
                 }
             }
 
-            List<Collider> colliders = Colliders();
+            List<BoxCollider> colliders = Colliders();
             var boxes = colliders.Select(c => c.Bounds()).ToList();
             var touching = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Count; i++)
@@ -171,7 +169,7 @@ namespace UnityEngine
         {
             hit = new RaycastHit();
             float best = float.PositiveInfinity;
-            foreach (Collider c in Colliders())
+            foreach (BoxCollider c in Colliders())
             {
                 (Vector3 min, Vector3 max) = c.Bounds();
                 float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
