@@ -108,11 +108,11 @@ namespace UnityEngine
     {
         internal static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>();
 
-        static List<BoxCollider> Colliders() => Engine.All().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<BoxCollider>()).Where(c => c.enabled).ToList();
+        static List<BoxCollider> Colliders() => Engine.Active<BoxCollider>().Where(c => c.enabled).ToList();
 
         internal static void Step()
         {
-            foreach (Rigidbody rb in Engine.All().Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<Rigidbody>()).ToList())
+            foreach (Rigidbody rb in Engine.Active<Rigidbody>())
             {
                 if (!rb.isKinematic)
                 {

@@ -33,6 +33,6 @@ namespace UnityEngine
         /// <summary>
         /// The first active camera tagged MainCamera.
         /// </summary>
-        public static Camera main => Engine.All().Where(go => go.tag == "MainCamera" && go.activeInHierarchy).Select(go => go.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
+        public static Camera main => Engine.Active<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera");
     }
 }
