@@ -31,8 +31,7 @@ public class VRInventorySlot : MonoBehaviour
         // Instance is assigned before setSlotSelection runs so the collider scripts can reach this
         // object from the first physics step.
         Instance = this;
-        // Clears the shared info panel texts. At this point occupiedSlots is 0, so the guard in
-        // setSlotSelection lets -1 through.
+        // Clears the shared info panel texts.
         setSlotSelection(-1);
         SetupVRInventorySlots();
     }
@@ -124,11 +123,11 @@ public class VRInventorySlot : MonoBehaviour
     }
     /// <summary>
     /// Shows the selected slot's data on its info panel and binds the use button to that slot. -1
-    /// clears the shared panel instead. An index above occupiedSlots is ignored.
+    /// clears the shared panel instead. An index past the last slot is ignored.
     /// </summary>
     public void setSlotSelection(int i)
     {
-        if (i>occupiedSlots)
+        if (i>=MAX_SLOTS)
         {
             return;
         }
@@ -205,9 +204,11 @@ public class VRInventorySlot : MonoBehaviour
 
             int childCount = 0;
             // The buttons are matched by child order: 0 is Special, 1 is Store, 2 is Demolish. Any
-            // other child gets no action.
+            // other child gets no action. ItemDisplay's listeners are cleared first so each press
+            // acts once.
             foreach (Transform slot in manipulate.transform.GetChild(0).transform.GetChild(0).transform)
             {
+                slot.GetComponent<InteractionButton>()._OnPress.RemoveAllListeners();
                 switch (childCount)
                 {
                     case 0:

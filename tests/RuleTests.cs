@@ -38,6 +38,36 @@ public class RuleTests
     }
 
     [Fact]
+    public void AfterUseTheItemsButtonsActOnce()
+    {
+        Game game = Game.Started();
+        game.Do("touch VRInventorySlot/Slot[0]\nframes 1\npress Use\nframes 2\ngrasp EnvironmentsV2/Book(Clone)\npress Store\nframes 1");
+        Assert.Equal(3, game.Log.Split("Adding Item!!!").Length - 1);
+        Assert.Equal("Book(Clone)", Game.Find("VRInventorySlot/Slot[0]").GetChild(0).GetChild(0).name);
+        Assert.Equal(0, Game.Find("VRInventorySlot/Slot[2]").GetChild(0).childCount);
+
+        float health = Game.Player.health;
+        game.Do("touch VRInventorySlot/Slot[0]\nframes 1\npress Use\nframes 2\ngrasp EnvironmentsV2/Book(Clone)\npress Special\nframes 1");
+        Assert.Equal(health + 50, Game.Player.health, 1);
+    }
+
+    [Fact]
+    public void AStoredItemAboveFreedSlotsCanStillBeSelected()
+    {
+        Game game = Game.Started();
+        game.Do("touch ClassicalSpells/Slot[0]");
+        Assert.True(game.Until(() => Game.Find("VRLoot").GetComponentsInChildren<InteractionBehaviour>().Any(), 5000));
+        game.Do("grasp VRLoot\npress Store\nframes 1");
+        Transform book = Game.Find("VRInventorySlot/Slot[2]").GetChild(0).GetChild(0);
+
+        game.Do("touch VRInventorySlot/Slot[0]\nframes 1\npress Use\nframes 1\ntouch VRInventorySlot/Slot[1]\nframes 1\npress Use\nframes 1\ntouch VRInventorySlot/Slot[2]");
+        Assert.Equal(2, VRInventorySlot.Instance.CurrentSlotSelection);
+        Assert.Equal("Book", Game.Find("InventoryInfo/Texts/Name").GetComponent<TextMeshPro>().text);
+        game.Do("press Use\nframes 1");
+        Assert.Equal(Game.Find("EnvironmentsV2"), book.parent);
+    }
+
+    [Fact]
     public void RankChangesAtTheEdgesOfItsRanges()
     {
         var game = new Game();
