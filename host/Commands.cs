@@ -90,7 +90,7 @@ public static class Commands
     /// <summary>
     /// The first active object of the first name, then each further name a child of the last.
     /// </summary>
-    static GameObject Find(string path)
+    public static GameObject Find(string path)
     {
         string[] names = path.Split('/');
         Transform t = GameObject.Find(names[0])?.transform;

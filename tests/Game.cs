@@ -72,7 +72,7 @@ public class Game
         return done();
     }
 
-    public static Transform Find(string path) => path.Split('/').Skip(1).Aggregate(GameObject.Find(path.Split('/')[0])?.transform, (t, name) => t?.Cast<Transform>().FirstOrDefault(c => c.name == name));
+    public static Transform Find(string path) => Commands.Find(path)?.transform;
 
     public static Transform[] Children(string path) => Find(path).Cast<Transform>().ToArray();
 
