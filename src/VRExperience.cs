@@ -44,7 +44,7 @@ public class VRExperience : MonoBehaviour
         {
             children.Add(i);
         }
-        // The shuffled order is kept in children. Spawning below uses CurrentChild directly.
+        // The shuffled order is kept in children. Spawning below walks it with CurrentChild.
         children = Shuffle(children);
     }
 
@@ -82,11 +82,11 @@ public class VRExperience : MonoBehaviour
         {
             float exp = PlayerCapabilities.Instance.ExperienceQueue.Peek();
 
-            GameObject go = Instantiate(SpawnPoints[CurrentChild].gameObject);
+            GameObject go = Instantiate(SpawnPoints[children[CurrentChild]].gameObject);
             go.transform.SetParent(transform);
 
-            go.transform.localScale = SpawnPoints[CurrentChild].transform.localScale;
-            go.transform.localPosition = SpawnPoints[CurrentChild].transform.localPosition;
+            go.transform.localScale = SpawnPoints[children[CurrentChild]].transform.localScale;
+            go.transform.localPosition = SpawnPoints[children[CurrentChild]].transform.localPosition;
             go.transform.localRotation = Quaternion.identity;
 
             CurrentChild++;

@@ -37,9 +37,9 @@ public class VRMenu : MonoBehaviour
         {
             // Reads the first InteractionSlider under the slider every frame.
             currPercent = VRSlider.transform.GetComponentsInChildren<InteractionSlider>()[0].VerticalSliderPercent;
-            // The percent must equal one of the six keys exactly. Each key picks a sub-menu index,
-            // so 0.4 shows sub-menu 2.
-            switch (percent[currPercent])
+            // The percent is rounded to the nearest of the six keys, 0.2 apart. Each key picks a
+            // sub-menu index, so 0.4 shows sub-menu 2.
+            switch (percent[Mathf.Round(currPercent * 5f) / 5f])
             {
                 case (0):
                     {

@@ -45,7 +45,7 @@ public class VRQuantumSpellSlot : MonoBehaviour
             transform.GetChild(i).gameObject.AddComponent<Leap.Unity.Interaction.InteractionBehaviour>();
 
             GameObject screen = GameObject.CreatePrimitive(PrimitiveType.Quad);
-            Destroy(screen.GetComponent<BoxCollider>());
+            Destroy(screen.GetComponent<Collider>());
             // The quad is parented after the existing children, so GetChild(1) below still refers
             // to the original second child.
             screen.transform.name = i.ToString();

@@ -266,8 +266,8 @@ public class JobTests
     {
         Game game = Game.Started();
         Transform[] menus = Game.Children("LeftWristMenu").Where(t => t.name.StartsWith("VRSubMenu")).ToArray();
-        string[] stops = { "0.2", "0.4", "0.6", "0.8", "1", "0" };
-        int[] shown = { 1, 2, 3, 4, 5, 0 };
+        string[] stops = { "0.2", "0.4", "0.6", "0.8", "1", "0", "0.43" };
+        int[] shown = { 1, 2, 3, 4, 5, 0, 2 };
         for (int i = 0; i < stops.Length; i++)
         {
             game.Do("slider " + stops[i] + "\nframes 1");

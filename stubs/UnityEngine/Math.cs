@@ -143,6 +143,11 @@ namespace UnityEngine
             return (Lerp(a, b, v) + 1f) * 0.5f;
         }
 
+        /// <summary>
+        /// Rounds to the nearest whole number, a half to the even one.
+        /// </summary>
+        public static float Round(float f) => (float)Math.Round(f);
+
         static float Fade(float t) => t * t * t * (t * (t * 6 - 15) + 10);
         static float Lerp(float a, float b, float t) => a + (b - a) * t;
 
