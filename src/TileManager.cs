@@ -46,7 +46,7 @@ public class TileManager : MonoBehaviour
     }
     private void SpawnTile(int prefabIndex = -1)
     {
-        GameObject go = Instantiate(tilePrefabs[0]) as GameObject;
+        GameObject go = Instantiate(tilePrefabs[0]);
         go.transform.SetParent(transform);
         go.transform.localScale = tilePrefabs[0].gameObject.transform.localScale;
         go.transform.position = Vector3.forward * SpawnZ;

@@ -20,7 +20,7 @@ public class VRDamage : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Enemy = GetComponent<VREnemy>() as VREnemy;
+        Enemy = GetComponent<VREnemy>();
     }
 
     // Update is called once per frame

@@ -19,7 +19,7 @@ public class VRSpawner : MonoBehaviour
         for (int i = 0; i < enemies.Length; ++i)
         {
             // Each enemy is parented here, so childCount reflects living enemies.
-            GameObject generatedEnemy = (GameObject)Instantiate(enemies[i]);
+            GameObject generatedEnemy = Instantiate(enemies[i]);
             generatedEnemy.transform.SetParent(this.transform);
 
         }
