@@ -30,9 +30,9 @@ public class VRQuantumSpellSlot : MonoBehaviour
     {
         // Needs at least three children, each already holding two children: child 0 is hidden,
         // child 1 is the spell toggled by selection.
-        QuantumSpells = new GameObject[3];
+        QuantumSpells = new GameObject[MAX_SPELL_SELECTION];
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < MAX_SPELL_SELECTION; i++)
         {
             transform.GetChild(i).gameObject.AddComponent<VRQuantumSpellSlotCollider>();
 
