@@ -102,7 +102,7 @@ public class VRExperience : MonoBehaviour
             {
                 text.text = "+"+exp.ToString();
 
-                exp =PlayerCapabilities.Instance.ExperienceQueue.Dequeue();
+                PlayerCapabilities.Instance.ExperienceQueue.Dequeue();
             }
             
             // Every label is removed after one second.

@@ -106,8 +106,7 @@ public class VRFingerTeleport : MonoBehaviour {
         // Local space is set after parenting, so the prompt sits 0.75 right and 0.35 ahead of the
         // camera and follows it.
         question.transform.localPosition = new Vector3(0.75f, 0f, 0.35f);
-        Vector3 rot = new Vector3(transformCamera.eulerAngles.x, transformCamera.eulerAngles.y, transformCamera.eulerAngles.z);
-        question.transform.eulerAngles = rot;
+        question.transform.eulerAngles = transformCamera.eulerAngles;
     }
 
     private void TeleportYes()

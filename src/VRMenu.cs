@@ -105,7 +105,6 @@ public class VRMenu : MonoBehaviour
         VRSlider.transform.localScale = new Vector3(0.89755f, 1f, 1f);
         VRSlider.transform.localRotation = Quaternion.identity;
 
-        InteractionSlider[] interactions = VRSlider.transform.GetComponentsInChildren<InteractionSlider>();
         // Six stops in 0.2 steps map to sub-menus 0 through 5. Indices past SubMenuUIs.Length
         // leave every sub-menu hidden.
         percent = new Dictionary<float, int>
@@ -122,8 +121,8 @@ public class VRMenu : MonoBehaviour
         VRMain.name = "VRMain";
         VRMain.transform.SetParent(transform);
         // Main's world position is reused as this copy's local offset under the menu.
-        VRMain.transform.localPosition = new Vector3(Main.gameObject.transform.position.x, Main.gameObject.transform.position.y, Main.gameObject.transform.position.z);
-        VRMain.transform.localScale = new Vector3(Main.gameObject.transform.localScale.x, Main.gameObject.transform.localScale.y, Main.gameObject.transform.localScale.z);
+        VRMain.transform.localPosition = Main.transform.position;
+        VRMain.transform.localScale = Main.transform.localScale;
         VRMain.transform.localRotation = Quaternion.identity;
 
         VRSubMenus = new GameObject[SubMenuUIs.Length];
