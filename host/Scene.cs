@@ -133,7 +133,7 @@ public static class Scene
         classical.AddComponent<VRClassicalSpellSlot>();
 
         GameObject quantum = Make("QuantumSpells", environment, 1.2f, 1.5f, -1);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < VRQuantumSpellSlot.MAX_SPELL_SELECTION; i++)
         {
             GameObject slot = Make(slotNames[i], quantum, i * 0.3f, 0, 0);
             Box(slot, 0.1f);
